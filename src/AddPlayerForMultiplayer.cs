@@ -136,6 +136,7 @@ public class AddPlayerForMultiplayer : MonoBehaviour
 
     private void ScrollDown()
     {
+        scrollRect.verticalNormalizedPosition = 0;
     }
 
     public void ClickBack()

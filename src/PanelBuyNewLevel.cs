@@ -28,7 +28,7 @@ public class PanelBuyNewLevel : MonoBehaviour {
 		selectLevel.HideDialogBuyLevel();
 
 		if (LevelsManager.instance) {
-			LevelsManager.instance.OpenLevel(LevelsManager.instance.selectedLevelId);
+			selectLevel.OpenLevel(LevelsManager.instance.selectedLevelId);
 		}
 		
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class SelectLevel : MonoBehaviour
+public partial class SelectLevel : MonoBehaviour
 {
 	public PanelBuyNewLevel panelBuyNewLevel;
 	public PanelNotCoins panelNotCoins;
@@ -68,6 +68,7 @@ public class SelectLevel : MonoBehaviour
 			LevelCell C = (LevelCell)Instantiate(prefabLevelCell, scroll.content);
 			C.SetLevelInfo(I);
 			C.RefreshView();
+			cells.Add(C);
 			RectTransform R = C.GetComponent<RectTransform>();
 			// A cell without a RectTransform keeps its prefab position and adds no width.
 			if (R)

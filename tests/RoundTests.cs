@@ -71,7 +71,7 @@ public class RoundTests
 	{
 		World.Start();
 		LoadingScreenManager.LoadScenes("Twister", "MenuInGame", Color.gray);
-		World.Run("trigger TriggerCarEject Car", "wait 1.5", "move telo3_2 1 0", "wait 1.5");
+		World.Run("wait 0.02", "trigger TriggerCarEject Car", "wait 1.5", "move telo3_2 1 0", "wait 1.5");
 		Assert.Same(TwisterScoreManager.instance, BaseScoreManager.instance);
 		Assert.False(World.Active("panelGameOver"));
 		World.Run("wait 0.6");

@@ -104,7 +104,7 @@ public class RoundTests
 		World.Run("collide head GlassBlock 9.5", "collide legs Wood 15", "trigger Glass telo3_2");
 		Assert.False(World.Active("GlassBlock") || World.Active("Wood") || World.Active("Glass"));
 		Assert.Equal(3, BaseScoreManager.instance.GetPoints());
-		Assert.Equal(0.0f, World.Get<Rigidbody2D>("WoodFragment#4").velocity.y);
+		Assert.True(World.Get<Rigidbody2D>("WoodFragment#4").velocity.x > 0);
 		World.Run("wait 3.9");
 		Assert.True(World.Active("WoodFragment") && World.Active("GlassBlockFragment"));
 		World.Run("wait 2.1");

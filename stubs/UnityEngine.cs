@@ -102,8 +102,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
 			Engine.Tree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
@@ -123,11 +121,8 @@ namespace UnityEngine
 
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 	}

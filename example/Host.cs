@@ -112,7 +112,7 @@ public static class Host
 		return Engine.AllObjects().Where(g => g.name == name).ElementAtOrDefault(n - 1) ?? throw new Exception("no active object named " + name);
 	}
 
-	static void Pointer(GameObject target, EventTriggerType type, PointerEventData data)
+	public static void Pointer(GameObject target, EventTriggerType type, PointerEventData data)
 	{
 		foreach (EventTrigger.Entry entry in target.GetComponent<EventTrigger>().triggers)
 			if (entry.eventID == type) entry.callback.Invoke(data);

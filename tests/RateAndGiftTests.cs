@@ -12,8 +12,8 @@ public class RateAndGiftTests
 
 	static void Pointer(EventTriggerType type, int pointerId, float dx)
 	{
-		var data = new PointerEventData { pointerId = pointerId, position = (Vector2)Host.Find("RateLevel").transform.position + new Vector2(dx, 0) };
-		foreach (EventTrigger.Entry entry in World.Get<EventTrigger>("RateLevel").triggers.Where(e => e.eventID == type)) entry.callback.Invoke(data);
+		GameObject rate = Host.Find("RateLevel");
+		Host.Pointer(rate, type, new PointerEventData { pointerId = pointerId, position = (Vector2)rate.transform.position + new Vector2(dx, 0) });
 	}
 
 	[Fact]

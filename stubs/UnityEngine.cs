@@ -43,7 +43,7 @@ namespace UnityEngine
 				Engine.Kill(c);
 				return;
 			}
-			(go.parentObject != null ? go.parentObject.children : Engine.roots).Remove(go);
+			go.siblings.Remove(go);
 			foreach (GameObject g in Engine.Tree(go))
 			{
 				g.destroyed = true;
@@ -77,6 +77,7 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
+		internal List<GameObject> siblings => parentObject != null ? parentObject.children : Engine.roots;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (parentObject == null || parentObject.activeInHierarchy);
 
@@ -198,9 +199,9 @@ namespace UnityEngine
 		{
 			Vector3 world = position;
 			GameObject go = gameObject;
-			(go.parentObject != null ? go.parentObject.children : Engine.roots).Remove(go);
+			go.siblings.Remove(go);
 			go.parentObject = parent ? parent.gameObject : null;
-			(parent ? parent.gameObject.children : Engine.roots).Add(go);
+			go.siblings.Add(go);
 			if (worldPositionStays) position = world;
 			Engine.Activate(go);
 		}
@@ -274,12 +275,7 @@ namespace UnityEngine
 		{
 			var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, active = parent != null && source.active };
 			map[source] = copy;
-			if (parent != null)
-			{
-				roots.Remove(copy);
-				copy.parentObject = parent;
-				parent.children.Add(copy);
-			}
+			if (parent != null) copy.transform.SetParent(parent.transform, false);
 			foreach (Component c in source.components)
 				map[c] = c is Transform ? copy.transform : copy.Attach((Component)Activator.CreateInstance(c.GetType(), true));
 			foreach (GameObject child in source.children) Copy(child, copy, map);

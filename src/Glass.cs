@@ -33,7 +33,7 @@ public class Glass : MonoBehaviour
 			isBreak = true;		
 			explodable.explode();
 			explosionForce.doExplosion(other.transform.position);
-			Invoke("DestroyFragments", 2); //delete fragments after 2 sec
+			explodable.RandomDestroyFragments(2, 2); //delete fragments after 2 sec
 			Destroy (this.gameObject);
 		}
 	}	

@@ -104,9 +104,10 @@ public class RoundTests
 		World.Run("collide head GlassBlock 9.5", "collide legs Wood 15", "trigger Glass telo3_2");
 		Assert.False(World.Active("GlassBlock") || World.Active("Wood") || World.Active("Glass"));
 		Assert.Equal(3, BaseScoreManager.instance.GetPoints());
-		Assert.True(World.Get<Rigidbody2D>("WoodFragment#4").velocity.x > 0);
+		Assert.True(World.Get<Rigidbody2D>("WoodFragment#4").velocity.x > 0 && World.Active("GlassFragment"));
 		World.Run("wait 3.9");
 		Assert.True(World.Active("WoodFragment") && World.Active("GlassBlockFragment"));
+		Assert.False(World.Active("GlassFragment"));
 		World.Run("wait 2.1");
 		Assert.False(World.Active("WoodFragment") || World.Active("GlassBlockFragment"));
 	}

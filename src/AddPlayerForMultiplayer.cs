@@ -113,12 +113,12 @@ public class AddPlayerForMultiplayer : MonoBehaviour
 
             py -= 20;
 
-            PanelNewPlayer nw = item.GetComponent<PanelNewPlayer>();
+            PanelNewPlayer pp = item.GetComponent<PanelNewPlayer>();
 
-            if (nw)
+            if (pp)
             {
                 num++;
-                nw.RefreshNumber(num);
+                pp.RefreshNumber(num);
             }
         }
 

@@ -35,13 +35,13 @@ public class CarCell : MonoBehaviour
     /// </summary>
     public void RefreshView()
     {
-        CarWithLine carPrefab = null;
+        CarWithLine car = null;
         if (info.prefab)
         {
-            carPrefab = Instantiate<CarWithLine>(info.prefab, containerForCar.transform);
-            carPrefab.HideLine();
-            carPrefab.RefreshForShop();
-            carPrefab.transform.localPosition = Vector3.zero;
+            car = Instantiate<CarWithLine>(info.prefab, containerForCar.transform);
+            car.HideLine();
+            car.RefreshForShop();
+            car.transform.localPosition = Vector3.zero;
         }
 
         if (info.isComingSoon)
@@ -49,9 +49,9 @@ public class CarCell : MonoBehaviour
             imageQuestion.SetActive(true);
             imageLocked.SetActive(false);
 
-            if (carPrefab)
+            if (car)
             {
-                carPrefab.gameObject.SetActive(false);
+                car.gameObject.SetActive(false);
             }
         }
         else if (info.isOpen)
@@ -59,9 +59,9 @@ public class CarCell : MonoBehaviour
             imageQuestion.SetActive(false);
             imageLocked.SetActive(false);
 
-            if (carPrefab)
+            if (car)
             {
-                carPrefab.gameObject.SetActive(true);
+                car.gameObject.SetActive(true);
             }
         }
         else
@@ -69,9 +69,9 @@ public class CarCell : MonoBehaviour
             imageQuestion.SetActive(false);
             imageLocked.SetActive(true);
 
-            if (carPrefab)
+            if (car)
             {
-                carPrefab.gameObject.SetActive(true);
+                car.gameObject.SetActive(true);
             }
         }
     }

@@ -63,18 +63,18 @@ public partial class SelectLevel : MonoBehaviour
 		borderScroll1.anchoredPosition = new Vector2(deltaX, y);
 		deltaX += borderScroll1.rect.width * borderScroll1.localScale.x + space;
 
-		foreach (LevelInfo I in LevelsManager.instance.levels)
+		foreach (LevelInfo level in LevelsManager.instance.levels)
 		{
-			LevelCell C = (LevelCell)Instantiate(prefabLevelCell, scroll.content);
-			C.SetLevelInfo(I);
-			C.RefreshView();
-			cells.Add(C);
-			RectTransform R = C.GetComponent<RectTransform>();
+			LevelCell cell = (LevelCell)Instantiate(prefabLevelCell, scroll.content);
+			cell.SetLevelInfo(level);
+			cell.RefreshView();
+			cells.Add(cell);
+			RectTransform rect = cell.GetComponent<RectTransform>();
 			// A cell without a RectTransform keeps its prefab position and adds no width.
-			if (R)
+			if (rect)
 			{
-				R.anchoredPosition = new Vector2(deltaX, y);
-				deltaX += R.rect.width * R.localScale.x + space;
+				rect.anchoredPosition = new Vector2(deltaX, y);
+				deltaX += rect.rect.width * rect.localScale.x + space;
 			}
 		}
 
@@ -92,10 +92,10 @@ public partial class SelectLevel : MonoBehaviour
 	/// </summary>
 	void RemoveAllCells()
 	{
-		LevelCell[] A = FindObjectsOfType<LevelCell>();
-		for (int i = 0; i < A.Length; i++)
+		LevelCell[] allCells = FindObjectsOfType<LevelCell>();
+		for (int i = 0; i < allCells.Length; i++)
 		{
-			DestroyImmediate(A[i].gameObject);
+			DestroyImmediate(allCells[i].gameObject);
 		}
 	}
 
@@ -114,10 +114,10 @@ public partial class SelectLevel : MonoBehaviour
 
 	public void RefreshCells()
 	{
-		LevelCell[] A = FindObjectsOfType<LevelCell>();
-		for (int i = 0; i < A.Length; i++)
+		LevelCell[] allCells = FindObjectsOfType<LevelCell>();
+		for (int i = 0; i < allCells.Length; i++)
 		{
-			A[i].RefreshView();
+			allCells[i].RefreshView();
 		}
 	}
 		

@@ -77,7 +77,7 @@ public class Arrow : BaseActivateElement
 			animator.SetTrigger("end");
 		}
 		
-		HingeJoint2D hingeJoint2D = gameObject.AddComponent<HingeJoint2D>() as HingeJoint2D;
+		HingeJoint2D hingeJoint2D = gameObject.AddComponent<HingeJoint2D>();
 		hingeJoint2D.connectedBody = coll.rigidbody;
 		hingeJoint2D.useLimits = true;
 		hingeJoint2D.anchor = Vector2.right;

@@ -96,11 +96,10 @@ public class RateLevel : MonoBehaviour {
 
 		// A rating of zero means nothing was chosen, and no event is sent.
 		if (countStars > 0) {
-			string name = "Level1";
 			Dictionary<string, object> parameters = new Dictionary<string, object>();
 			parameters.Add("version", 1);
 			parameters.Add("rate", countStars);
-			UnityEngine.Analytics.Analytics.CustomEvent(name, parameters);
+			UnityEngine.Analytics.Analytics.CustomEvent("Level1", parameters);
 			Debug.Log("Sumbit level rate");
 		}
 

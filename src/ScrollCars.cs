@@ -39,8 +39,6 @@ public class ScrollCars : MonoBehaviour {
 		float nextWidth = startBorder;
 		float yPos = 0;
 		
-		int size = 15;
-		
 		foreach(var car in CarsManager.instance.cars) {
 
 			CarCell cellObj = Instantiate(prefabCarCell, scroll.content);
@@ -67,8 +65,7 @@ public class ScrollCars : MonoBehaviour {
 	void RemoveAllCells () {
 
 		// This removes every CarCell in the scene, not only the ones under this content.
-		var cells = FindObjectsOfType<CarCell>();
-		foreach (var cell in cells) {
+		foreach (var cell in FindObjectsOfType<CarCell>()) {
 			DestroyImmediate(cell.gameObject);
 		}
 		
@@ -93,7 +90,7 @@ public class ScrollCars : MonoBehaviour {
 
 		// Content x is negative as it moves left, and adding 0.5 rounds to the nearest cell.
 		// Example: posX -250 and width 200 give 1.75, which is cell 1.
-		float newIndexFloat = (float)(-posX / cellWidth + 0.5f);
+		float newIndexFloat = -posX / cellWidth + 0.5f;
 		int newIndex = (int)newIndexFloat;
 
 		Debug.Log("newIndexFloat = " + newIndexFloat + "    newIndex = " + newIndex + "    oldIndex = " + currentCellIndex);

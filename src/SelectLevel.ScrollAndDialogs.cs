@@ -65,7 +65,7 @@ public partial class SelectLevel : MonoBehaviour
 
 		foreach (LevelInfo level in LevelsManager.instance.levels)
 		{
-			LevelCell cell = (LevelCell)Instantiate(prefabLevelCell, scroll.content);
+			LevelCell cell = Instantiate(prefabLevelCell, scroll.content);
 			cell.SetLevelInfo(level);
 			cell.RefreshView();
 			cells.Add(cell);

@@ -15,8 +15,6 @@ public class TextLeftRightIcons : MonoBehaviour
     {
         textValue.text = txt;
 
-        RectTransform rt = GetComponent<RectTransform>();
-
         // Icons sit either side of the centred text. With a preferred width of 60, the left icon
         // sits at -60 and the right at 50.
         imageLeftIcon.anchoredPosition = new Vector2(-(textValue.preferredWidth) * 0.5f - 30, 0);

@@ -68,13 +68,13 @@ public class Shop : MonoBehaviour
 		RefreshButtonX2Gold();
 	}
 
-	public void FailedPurchase(Product product, PurchaseFailureReason reason) 
+	public void FailedPurchase(Product i, PurchaseFailureReason p) 
 	{ 
 		// The three known reasons get fixed text. Any other reason is shown by its enum name.
-		if (reason == PurchaseFailureReason.PurchasingUnavailable) textFailedPurchase.text = "PURCHASING  UNAVAILABLE";
-		else if (reason == PurchaseFailureReason.ProductUnavailable) textFailedPurchase.text = "PRODUCT  UNAVAILABLE";
-		else if (reason == PurchaseFailureReason.PaymentDeclined) textFailedPurchase.text = "PAYMENT  DECLINED";
-		else textFailedPurchase.text = string.Empty + reason;
+		if (p == PurchaseFailureReason.PurchasingUnavailable) textFailedPurchase.text = "PURCHASING  UNAVAILABLE";
+		else if (p == PurchaseFailureReason.ProductUnavailable) textFailedPurchase.text = "PRODUCT  UNAVAILABLE";
+		else if (p == PurchaseFailureReason.PaymentDeclined) textFailedPurchase.text = "PAYMENT  DECLINED";
+		else textFailedPurchase.text = string.Empty + p;
 		popupFailedPurchase.SetActive(true);
 	} 
 
